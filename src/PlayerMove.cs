@@ -136,7 +136,7 @@ public class PlayerMove : MonoBehaviour {
 			GetComponent<Rigidbody>().AddForce (new Vector3(0, 0, 0));			//Se frena de golpe cuando la velocidad sea igual o menor
 		}
 			
-		if(Input.GetAxisRaw("Horizontal") == -1){
+		if(Input.GetAxisRaw("Horizontal") == -1 || leftPressed){
 			GetComponent<Rigidbody>().AddForce (new Vector3(-SetHspeed(), 0, -1), ForceMode.Impulse);	//El -1 es porque la tabla siempre sigue hacia alante, la tabla no frena, es el personaje el que se guía
 			audio.PlaySlideSound();
 			GetComponent<ParticleSystem> ().Emit (10);
@@ -144,11 +144,11 @@ public class PlayerMove : MonoBehaviour {
 				fallSpeed -= deccelerationTurn;
 			}
 		}
-		else{
+		else if(!(Input.GetAxisRaw("Horizontal") == 1 || rightPressed)){
 			audio.Played = false;
 		}
 
-		if(Input.GetAxisRaw("Horizontal") == 1){
+		if(Input.GetAxisRaw("Horizontal") == 1 || rightPressed){
 			GetComponent<Rigidbody>().AddForce (new Vector3(SetHspeed(), 0, -1), ForceMode.Impulse);
 			audio.PlaySlideSound();
 			GetComponent<ParticleSystem> ().Emit (10);	//El número tiene que ser puesto a pelo, no tiene un valor medible, el sistema de particles no está en seconds
@@ -157,7 +157,7 @@ public class PlayerMove : MonoBehaviour {
 			}
 
 		}
-		else{
+		else if(!(Input.GetAxisRaw("Horizontal") == -1 || leftPressed)){
 			audio.Played = false;
 		}
 
@@ -184,6 +184,18 @@ public class PlayerMove : MonoBehaviour {
 		// Physics.gravity is global, so the last player to run this step sets it for the whole
 		// scene.
 		Physics.gravity = gr;
+
+		// Outside the camera's view for longer than timeOutside, the player falls; breathTime
+		// counts the time spent outside.
+		if(Mathf.Abs(transform.position.x - Camera.main.transform.position.x) > globales.camWidth / 2){
+			breathTime += Time.deltaTime;
+			if(breathTime > timeOutside){
+				globales.coordContinue = transform.position;
+				globales.playerFelt = true;
+				Destroy (gameObject);
+			}
+		}
+		else {breathTime = 0;}
 
 	}
 

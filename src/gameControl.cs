@@ -14,7 +14,7 @@ public class gameControl : MonoBehaviour {
 
 	[Range(200,1600)]
 	public float offsetToBarReappear;
-	public enum State{MENU,INGAME,GAMEOVER, WORLDMENU, SELECTED, PAUSE, SETTINGS,CONTINUE, LEVELUP, TUTORIAL, RESET} 
+	public enum State{MENU,INGAME,GAMEOVER, WORLDMENU, SELECTED, PAUSE, SETTINGS,CONTINUE, LEVELUP, TUTORIAL, RESET, MAINMENU = MENU} 
 	[SerializeField]
 	public static State currentState = State.MENU;
 	public State statusTally;
@@ -87,7 +87,10 @@ public class gameControl : MonoBehaviour {
 
 	void checkNoPlayers(){
 		GameObject[] cubesLeft = GameObject.FindGameObjectsWithTag ("Player");
-		if (cubesLeft.Length < 1) {
+		if (cubesLeft.Length < 1 && globales.isContinue) {
+			currentState = State.CONTINUE;
+			headUpDisplay.updateHUD ();
+		} else if (cubesLeft.Length < 1) {
 			globales.dead = true;
 		}
 	}
@@ -160,7 +163,7 @@ public class gameControl : MonoBehaviour {
 					this.GetComponent<globales> ().musicToggle ();
 					headUpDisplay.updateHUD ();
 					break;
-				case Botones.PlayersMenuOption.resetBtn:
+				case Botones.PlayersMenuOption.p3p:
 					toReset ();
 					headUpDisplay.updateHUD ();
 					headUpDisplay.buttonsnd ();

@@ -27,7 +27,7 @@ public class playersController : MonoBehaviour {
 		// Incremented after use, so the first spawn sits at the origin.
 		currentPlayer++;
 		
-		newPlayer.GetComponent<PlayerMove>().playerID = nPlayers;
+		newPlayer.GetComponent<PlayerMove>().playerID = playersList.Count;
 		playersList.Add(newPlayer);
 		
 		
