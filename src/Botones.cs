@@ -557,7 +557,7 @@ public class Botones : MonoBehaviour {
 			this.transform.GetChild(35).gameObject.SetActive(false);
 			this.transform.GetChild(36).gameObject.SetActive(false);
 			this.transform.GetChild(37).gameObject.SetActive(false);
-			this.transform.GetChild(38).gameObject.SetActive(true);
+			this.transform.GetChild(38).gameObject.SetActive(!globales.isReseted);
 			this.transform.GetChild(40).gameObject.SetActive(false);
 			this.transform.GetChild(41).gameObject.SetActive(false);
 			this.transform.GetChild(42).gameObject.SetActive(false);

@@ -25,12 +25,13 @@ public class Colorinchos : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// The flag keeps a second coroutine from starting on every frame of game over. It is
-		// cleared on return to INGAME so the next game over restarts it.
+		// cleared once the state leaves GAMEOVER (the title is off in INGAME, so its Update does not run
+		// there) so the next game over restarts it.
 		if(!triggeredCoroutine && gameControl.currentState == gameControl.State.GAMEOVER){
 			StartCoroutine("coloring");
 			triggeredCoroutine = true;
 		}
-		if(triggeredCoroutine && gameControl.currentState == gameControl.State.INGAME){
+		if(triggeredCoroutine && gameControl.currentState != gameControl.State.GAMEOVER){
 			triggeredCoroutine = false;
 		}
 	}
