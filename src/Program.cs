@@ -99,11 +99,13 @@ public static class Program {
 			Engine.SetKey (KeyCode.Space, true);
 			Engine.Frame ();
 			Engine.SetKey (KeyCode.Space, false);
+			Engine.Frame ();
 		}
 		else if ((cmd == "up" || cmd == "down") && w.Length == 1) {
 			Engine.SetAxis ("Vertical", cmd == "up" ? 1f : -1f);
 			Engine.Frame ();
 			Engine.SetAxis ("Vertical", 0f);
+			Engine.Frame ();
 		}
 		else if (cmd == "left" && w.Length == 1) {
 			Engine.SetAxis ("Horizontal", -1f);
@@ -118,6 +120,7 @@ public static class Program {
 			Engine.SetKey (key, true);
 			Engine.Frame ();
 			Engine.SetKey (key, false);
+			Engine.Frame ();
 		}
 		else if (cmd == "drag" && w.Length == 3
 			&& float.TryParse (w [1], NumberStyles.Float, CultureInfo.InvariantCulture, out dx)
@@ -243,6 +246,7 @@ public static class Program {
 		cc.rampaG = ramp;
 		cc.jumpdustPrefab = dust;
 		cc.nMaxRocasPerLevel = rocksPerLevel;
+		cc.nMaxRocas = rocksPerLevel [0];
 		cc.Modelos = rockMeshes;
 		cc.removeRockSpawnArea = 60f;
 		cc.removeRockCheckpointArea = 8f;
@@ -323,8 +327,8 @@ public static class Program {
 			"gameover", "meters", "settings", "play", "pause", null, "ok", "leaderboard", "back", "resume",
 			"settingsLabel", "sound", "music", null, null, "record", null, "best", null, null,
 			null, null, null, "night", "world", null, null, "endgame", "continue", "watch",
-			null, null, "onemoretime", "level", "nextMedal", "congrats", "ok2", null, "reset", null,
-			null, null, "next", "metrics", "howto", "tutorial", "controlsPanel", "touchButtons", "medals", "resetPanel",
+			null, null, "onemoretime", "level", "nextMedal", "congrats", "ok2", null, "reset", "metrics",
+			null, null, "next", null, "howto", "tutorial", "controlsPanel", "touchButtons", "medals", "resetPanel",
 			"areyousure", "yesdelete", "nodelete"
 		};
 		GameObject[] c = new GameObject[names.Length];
@@ -356,14 +360,14 @@ public static class Program {
 		}
 
 		// The end-of-round count toward the next medal; inactive until gameControl shows it.
-		totalMetersText metrics = c [43].AddComponent<totalMetersText> ();
-		metrics.bar = Obj ("bar", c [43]).AddComponent<Scrollbar> ();
-		metrics.Popup = ImageObj ("popup", c [43], null);
+		totalMetersText metrics = c [39].AddComponent<totalMetersText> ();
+		metrics.bar = Obj ("bar", c [39]).AddComponent<Scrollbar> ();
+		metrics.Popup = ImageObj ("popup", c [39], null);
 		metrics.Popup.AddComponent<PriceImage> ().spriteList = medalSprites;
-		metrics.TextPopup = TextObj ("textPopup", c [43]);
+		metrics.TextPopup = TextObj ("textPopup", c [39]);
 		Localize (metrics.TextPopup, "congrats");
 		metrics.TextPopup.AddComponent<Autotype> ();
-		c [43].SetActive (false);
+		c [39].SetActive (false);
 
 		// The three control modes, then the row that cycles them.
 		TextObj ("acelero", c [46]);
@@ -387,7 +391,7 @@ public static class Program {
 		gc.figuraMenuDeco = deco;
 		gc.HUD = hud;
 		gc.stageNameObj = label [24];
-		gc.metricsTotalMeters = c [43];
+		gc.metricsTotalMeters = c [39];
 		gc.medals = c [48];
 		gc.holePrefab = hole;
 		control = gc;

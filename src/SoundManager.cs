@@ -19,10 +19,9 @@ public class SoundManager : MonoBehaviour {
 		source = GetComponent<AudioSource>();
 	}
 
-	// Each call replaces the clip, so a new sound cuts off the one playing.
+	// One-shots, so a new sound does not cut off the one playing.
 	static void play(AudioClip clip){
-		instance.source.clip = clip;
-		instance.source.Play();
+		instance.source.PlayOneShot(clip);
 	}
 
 	public static void playStartClip(){

@@ -145,21 +145,29 @@ namespace UnityEngine
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool playOnAwake = true;
-		[System.NonSerialized] internal bool playing;
+		[System.NonSerialized] internal bool playing, playedNow;
+		[System.NonSerialized] internal readonly List<AudioClip> shots = new List<AudioClip>();
 
 		internal override void OnWake() { if (playOnAwake && clip != null) Play(); }
 
 		public void Play()
 		{
 			if (!gameObject.activeInHierarchy) return;
-			playing = true;
+			playing = playedNow = true;
 			if (clip != null && clip.setPosition != null) clip.setPosition(0);
 			// A streamed clip asks its reader for the samples it plays.
 			if (clip != null && clip.reader != null) clip.reader(new float[System.Math.Min(clip.samples, 4096)]);
 			if (!Engine.pendingSounds.Contains(this)) Engine.pendingSounds.Add(this);
 		}
 
-		public void Stop() { playing = false; }
+		public void PlayOneShot(AudioClip shot)
+		{
+			if (!gameObject.activeInHierarchy) return;
+			shots.Add(shot);
+			if (!Engine.pendingSounds.Contains(this)) Engine.pendingSounds.Add(this);
+		}
+
+		public void Stop() { playing = false; shots.Clear(); }
 		public bool isPlaying { get { return playing; } }
 	}
 }

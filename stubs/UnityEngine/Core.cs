@@ -127,6 +127,7 @@ namespace UnityEngine
 		internal string method;
 		internal float wakeAt;
 		internal int steppedFrame;
+		internal Coroutine waitFor;
 		internal bool done;
 	}
 

@@ -74,7 +74,12 @@ namespace UnityEngine
 			ResumeCoroutines();
 			ProcessDestroys();
 			foreach (AudioSource s in pendingSounds)
-				if (s.playing && !s.mute && s.clip != null) Out.WriteLine("sound: " + s.clip.name);
+			{
+				if (s.playedNow && s.playing && !s.mute && s.clip != null) Out.WriteLine("sound: " + s.clip.name);
+				s.playedNow = false;
+				foreach (AudioClip shot in s.shots) if (!s.mute) Out.WriteLine("sound: " + shot.name);
+				s.shots.Clear();
+			}
 			pendingSounds.Clear();
 			if (pendingLoad != null) { string n = pendingLoad; pendingLoad = null; LoadScene(n); }
 		}
@@ -194,17 +199,20 @@ namespace UnityEngine
 			{
 				if (!c.routine.MoveNext()) { c.done = true; return; }
 				c.wakeAt = c.routine.Current is WaitForSeconds w ? Time.time + w.seconds : Time.time;
+				// A yielded routine or coroutine is waited for until it is done.
+				c.waitFor = c.routine.Current is IEnumerator inner ? StartCoroutine(c.owner, inner, null) : c.routine.Current as Coroutine;
 			}
 			catch (System.Exception e) { Report(e); c.done = true; }
 		}
 
-		// After Update: null resumes on the next frame, WaitForSeconds once its scaled time has passed.
+		// After Update: null resumes on the next frame, WaitForSeconds once its scaled time has passed,
+		// a yielded routine once it is done.
 		static void ResumeCoroutines()
 		{
 			foreach (Coroutine c in coroutines.ToArray())
 			{
 				if (!c.done && (!c.owner || !c.owner.go.activeInHierarchy)) c.done = true;
-				if (!c.done && c.steppedFrame != frameCount && Time.time >= c.wakeAt) Step(c);
+				if (!c.done && c.steppedFrame != frameCount && Time.time >= c.wakeAt && (c.waitFor == null || c.waitFor.done)) Step(c);
 			}
 			coroutines.RemoveAll(c => c.done);
 		}
