@@ -72,12 +72,13 @@ static class GameScene
 		Engine.Frame();
 	}
 
-	/// <summary>The vertical axis for one frame, as the start's up and down.</summary>
+	/// <summary>The vertical axis for one frame, then a frame without it, as the start's up and down.</summary>
 	public static void Vertical(float value)
 	{
 		Engine.SetAxis("Vertical", value);
 		Engine.Frame();
 		Engine.SetAxis("Vertical", 0);
+		Engine.Frame();
 	}
 
 	public static void Click(string button)
