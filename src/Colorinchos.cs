@@ -25,8 +25,8 @@ public class Colorinchos : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// The flag keeps a second coroutine from starting on every frame of game over. It is
-		// cleared once the state leaves GAMEOVER (the title is off in INGAME, so its Update does not run
-		// there) so the next game over restarts it.
+		// cleared once the state leaves GAMEOVER (the title is off in INGAME, where its Update does
+		// not run) so the next game over restarts it.
 		if(!triggeredCoroutine && gameControl.currentState == gameControl.State.GAMEOVER){
 			StartCoroutine("coloring");
 			triggeredCoroutine = true;
