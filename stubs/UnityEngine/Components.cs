@@ -69,20 +69,20 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public float drag;
-		public float mass = 1f;
 		Vector3 force;
 
 		public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
 
 		public void AddForce(Vector3 f, ForceMode mode)
 		{
-			if (mode == ForceMode.Impulse) velocity = velocity + f / mass;
+			// A mass of 1.
+			if (mode == ForceMode.Impulse) velocity = velocity + f;
 			else force = force + f;
 		}
 
 		internal void Step(float dt)
 		{
-			velocity = velocity + (force / mass + Physics.gravity) * dt;
+			velocity = velocity + (force + Physics.gravity) * dt;
 			velocity = velocity * (1f / (1f + drag * dt));
 			force = Vector3.zero;
 			Vector3 p = transform.position + velocity * dt;

@@ -109,9 +109,7 @@ namespace UnityEngine
 		[System.NonSerialized] internal bool awoken;
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go.transform; } }
-		public string tag { get { return go.tag; } }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 		internal virtual void OnWake() { }
 	}
 

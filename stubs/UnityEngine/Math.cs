@@ -30,22 +30,7 @@ namespace UnityEngine
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
-		public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
 		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-		public static Vector3 operator *(float d, Vector3 a) => new Vector3(a.x * d, a.y * d, a.z * d);
-		public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
-
-		// Approximate equality: squared distance below 1e-10.
-		public static bool operator ==(Vector3 a, Vector3 b)
-		{
-			float dx = a.x - b.x, dy = a.y - b.y, dz = a.z - b.z;
-			return dx * dx + dy * dy + dz * dz < 9.99999944E-11f;
-		}
-		public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
-
-		public override bool Equals(object other) =>
-			other is Vector3 v && x.Equals(v.x) && y.Equals(v.y) && z.Equals(v.z);
-		public override int GetHashCode() => System.HashCode.Combine(x, y, z);
 
 		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 
@@ -187,12 +172,9 @@ namespace UnityEngine
 		public const float Deg2Rad = (float)(System.Math.PI / 180.0);
 
 		public static float Abs(float f) => System.Math.Abs(f);
-		public static int Abs(int value) => System.Math.Abs(value);
 		public static float Sign(float f) => f >= 0f ? 1f : -1f;
 		public static float Sin(float f) => System.MathF.Sin(f);
 		public static float Cos(float f) => System.MathF.Cos(f);
-		public static float Min(float a, float b) => a < b ? a : b;
-		public static float Max(float a, float b) => a > b ? a : b;
 
 		// Order matters: with min > max the result is min when value < min, else max.
 		public static float Clamp(float value, float min, float max)
