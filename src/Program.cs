@@ -138,13 +138,8 @@ public static class Program {
 			if (control) {
 				Engine.Out.WriteLine ("state: " + gameControl.currentState);
 			}
-			string screen = Engine.Render ();
-			if (screen.Length > 0 && !screen.EndsWith ("\n")) {
-				Engine.Out.WriteLine (screen);
-			}
-			else {
-				Engine.Out.Write (screen);
-			}
+			// Every line the renderer makes ends with a newline.
+			Engine.Out.Write (Engine.Render ());
 		}
 		else {
 			Usage ();

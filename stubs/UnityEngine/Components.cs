@@ -157,15 +157,18 @@ namespace UnityEngine
 			if (clip != null && clip.setPosition != null) clip.setPosition(0);
 			// A streamed clip asks its reader for the samples it plays.
 			if (clip != null && clip.reader != null) clip.reader(new float[System.Math.Min(clip.samples, 4096)]);
-			if (!Engine.pendingSounds.Contains(this)) Engine.pendingSounds.Add(this);
+			Heard();
 		}
 
 		public void PlayOneShot(AudioClip shot)
 		{
 			if (!gameObject.activeInHierarchy) return;
 			shots.Add(shot);
-			if (!Engine.pendingSounds.Contains(this)) Engine.pendingSounds.Add(this);
+			Heard();
 		}
+
+		// What plays this frame is printed at its end.
+		void Heard() { if (!Engine.pendingSounds.Contains(this)) Engine.pendingSounds.Add(this); }
 
 		public void Stop() { playing = false; shots.Clear(); }
 		public bool isPlaying { get { return playing; } }
