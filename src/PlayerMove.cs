@@ -128,11 +128,11 @@ public class PlayerMove : MonoBehaviour {
 		}
 		
 		// velocity.z above fallSpeed means slower than the target, so push along z. Clamp(x,0,0)
-		// always yields 0, so no sideways force is added.
+		// always yields 0, so neither branch adds a sideways force.
 		if (GetComponent<Rigidbody>().velocity.z > fallSpeed) {
 			GetComponent<Rigidbody>().AddForce (new Vector3 (Mathf.Clamp (GetComponent<Rigidbody>().velocity.x, 0, 0), 0, fallSpeed));
 		}else{
-			GetComponent<Rigidbody>().AddForce (new Vector3(Mathf.Clamp(GetComponent<Rigidbody>().velocity.x,1,0), 0, 0));			//Se frena de golpe cuando la velocidad sea igual o menor
+			GetComponent<Rigidbody>().AddForce (new Vector3(Mathf.Clamp(GetComponent<Rigidbody>().velocity.x,0,0), 0, 0));			//Se frena de golpe cuando la velocidad sea igual o menor
 			GetComponent<Rigidbody>().AddForce (new Vector3(0, 0, 0));			//Se frena de golpe cuando la velocidad sea igual o menor
 		}
 			

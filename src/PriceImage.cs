@@ -34,10 +34,11 @@ public class PriceImage : MonoBehaviour {
 
 	IEnumerator rotateGem(){
 		Vector2 r;
-		// Thirty degrees per frame up to 1080 gives three full turns over 36 frames.
-		while(rotationFactor < 1080){
+		// Thirty degrees per frame up to and including 1080 gives three full turns over 37 frames,
+		// ending upright.
+		while(rotationFactor <= 1080){
 			r.y = rotationFactor;
-			r.x = transform.rotation.x;
+			r.x = transform.rotation.eulerAngles.x;
 			pic.rectTransform.rotation=Quaternion.Euler(r);
 			rotationFactor += 30;
 			yield return null;

@@ -31,8 +31,8 @@ public class SoundGen : MonoBehaviour
 
 
 
-        // GetKey is true on every frame the key is held, so Play restarts the clip each frame.
-        if (Input.GetKey(KeyCode.A))
+        // GetKeyDown is true only on the frame the key goes down, so the clip plays through.
+        if (Input.GetKeyDown(KeyCode.A))
         {
             
             AudioSource aud = GetComponent<AudioSource>();
@@ -40,7 +40,7 @@ public class SoundGen : MonoBehaviour
             aud.Play();
             aud.volume = 0.1f;
         }
-        if (Input.GetKey(KeyCode.S))
+        if (Input.GetKeyDown(KeyCode.S))
         {
             AudioSource aud = GetComponent<AudioSource>();
             aud.clip = myClip;

@@ -240,9 +240,9 @@ public class cubesController : MonoBehaviour
             for (int i = 0; i < nMaxRocas; i++)
             {
                 float dist = -1.0f;
-                // Adds a rock when the list is not longer than nMaxRocas, so the list can hold one
-                // entry more than the loop uses.
-                if (rocas.Count <= nMaxRocas)
+                // Adds a rock while the list is shorter than nMaxRocas, so it holds what the loop
+                // uses.
+                if (rocas.Count < nMaxRocas)
                 {
                     GameObject temp = Instantiate(roca);
                     rocas.Add(temp);
@@ -263,9 +263,9 @@ public class cubesController : MonoBehaviour
             }
             for (int i = 0; i < rocas.Count; i++)
             {
-                // Removes entries after index nMaxRocas when the level count drops. Because
+                // Removes entries from index nMaxRocas on when the level count drops. Because
                 // RemoveAt shifts later items down, one pass can skip some of them.
-                if (i > nMaxRocas)
+                if (i >= nMaxRocas)
                 {
                     Destroy(rocas[i]);
                     rocas.RemoveAt(i);
@@ -364,9 +364,9 @@ public class cubesController : MonoBehaviour
 
     public void assignRot(GameObject g)
     {
-        // transform.rotation.x and .z are quaternion parts, not angles, passed in as Euler
-        // degrees. Only the yaw is random, in whole degrees from 0 to 358.
-        Quaternion newRot = Quaternion.Euler(transform.rotation.x, Random.Range(0, 359), transform.rotation.z);
+        // The controller's own pitch and roll are kept. Only the yaw is random, in whole degrees
+        // from 0 to 358.
+        Quaternion newRot = Quaternion.Euler(transform.rotation.eulerAngles.x, Random.Range(0, 359), transform.rotation.eulerAngles.z);
         g.transform.rotation = newRot;
     }
 
@@ -416,12 +416,11 @@ public class cubesController : MonoBehaviour
     public Color getRandomColor(Color32 col)
     {
         Color32 temp = Color.white;
-        // The lower and upper bounds are both col.r or above, so the clamp returns col.r. The
-        // result is the input colour made fully opaque by Color.white's alpha, with nothing random
-        // in it.
-        temp.r = (byte)Mathf.Clamp(col.r, col.r, col.r+50);
-        temp.g = (byte)Mathf.Clamp(col.g, col.g, col.g+50);
-        temp.b = (byte)Mathf.Clamp(col.b, col.b, col.b+50);
+        // Each channel is a random shade up to 49 above the input's, kept within 255, and the
+        // colour is made fully opaque by Color.white's alpha.
+        temp.r = (byte)Mathf.Clamp(Random.Range(col.r, col.r+50), col.r, 255);
+        temp.g = (byte)Mathf.Clamp(Random.Range(col.g, col.g+50), col.g, 255);
+        temp.b = (byte)Mathf.Clamp(Random.Range(col.b, col.b+50), col.b, 255);
 
         return temp;
     }

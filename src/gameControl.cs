@@ -99,8 +99,8 @@ public class gameControl : MonoBehaviour {
 	float remainingBg;
 	bool fire;
 	/// <summary>
-	/// Input blocks run in a fixed order within one frame, so a state changed by an earlier block
-	/// can be handled again by a later block in the same frame, for example LEVELUP going to MENU.
+	/// Only the block of the state the frame starts in handles input, so a state changed by one
+	/// block is not handled again by a later block in the same frame.
 	/// </summary>
 	void Update () {
 		//movil
@@ -128,7 +128,7 @@ public class gameControl : MonoBehaviour {
 
 
 		//*************** GAMEOVER STATE *****************
-		if (currentState == State.GAMEOVER) {
+		else if (currentState == State.GAMEOVER) {
 			//movil | teclado
 			//nota: el boton izq I es el fire1, el le izq O es el Fire2
 			if (fire || Input.GetKeyUp (KeyCode.Joystick1Button16) || Input.GetKeyUp (KeyCode.Joystick2Button16) || Input.GetKeyUp (KeyCode.Joystick3Button16) || Input.GetKeyDown (KeyCode.Space)) {
@@ -146,7 +146,7 @@ public class gameControl : MonoBehaviour {
 
 
 		//************* MENU STATE **************
-		if (currentState == State.MENU) {
+		else if (currentState == State.MENU) {
 			//movil | teclado
 			if (fire || Input.GetKeyDown (KeyCode.Joystick1Button16) || Input.GetKeyDown (KeyCode.Joystick2Button16) || Input.GetKeyDown (KeyCode.Joystick3Button16) || Input.GetKeyDown (KeyCode.Space)) {
 				fire = false;
@@ -180,7 +180,7 @@ public class gameControl : MonoBehaviour {
 
 
 		//*************** RESET STATE *****************
-		if(currentState == State.RESET){
+		else if(currentState == State.RESET){
 			//movil | teclado
 			//nota: el boton izq I es el fire1, el le izq O es el Fire2
 			if (fire || Input.GetKeyDown (KeyCode.Joystick1Button16) || Input.GetKeyDown (KeyCode.Joystick2Button16) || Input.GetKeyDown (KeyCode.Joystick3Button16) || Input.GetKeyDown (KeyCode.Space)) {
@@ -204,7 +204,7 @@ public class gameControl : MonoBehaviour {
 
 
 
-		if (currentState == State.LEVELUP) {
+		else if (currentState == State.LEVELUP) {
 			if (fire || Input.GetKeyDown (KeyCode.Joystick1Button16) || Input.GetKeyDown (KeyCode.Joystick2Button16) || Input.GetKeyDown (KeyCode.Joystick3Button16) || Input.GetKeyDown (KeyCode.Space)) {
 				fire = false;
 				toMenu ();
@@ -226,6 +226,7 @@ public class gameControl : MonoBehaviour {
 
 		//START OF REINICIO AL MORIR
 		if (currentState == State.INGAME) {
+			fire = false;//A tap while riding is not kept for the screen after a fall
 			checkNoPlayers ();
 		}//END OF REINICIO AL MORIR
 
@@ -468,7 +469,10 @@ public class gameControl : MonoBehaviour {
 		headUpDisplay.updateHUD ();
 
 		//Barrera de nuevo
-		Vector3 barCoorInitPos = new Vector3 (player.transform.position.x, player.transform.position.y, player.transform.position.z - offsetToBarReappear);
+		if (!currentBar) {
+			currentBar = Instantiate (bar);
+		}
+		Vector3 barCoorInitPos = new Vector3 (player.transform.position.x, player.transform.position.y, globales.coordContinue.z - offsetToBarReappear);
 		currentBar.transform.position = barCoorInitPos;
 		globales.isContinue = false;
 		globales.passStage = false;
@@ -489,9 +493,6 @@ public class gameControl : MonoBehaviour {
 				Vector3 coordContinuePlayer = new Vector3 (globales.coordContinue.x, 0, globales.coordContinue.z);
 				currentPlayer = (GameObject)Instantiate (player, coordContinuePlayer, Quaternion.identity);
 			}
-		}
-		if (!currentBar) {
-			currentBar = Instantiate (bar);
 		}
 	}
 
@@ -621,13 +622,15 @@ public class gameControl : MonoBehaviour {
 
 	/// <summary>
 	/// The barrier and controller are destroyed first so that toGame builds new ones instead of
-	/// keeping the old ones.
+	/// keeping the old ones; Destroy waits for the end of the frame, so the references are cleared.
 	/// </summary>
 	public void restartGame(){
 		Time.timeScale = 1f;
 		Destroy (currentBar);
 		Destroy (currentCubesController);
 		clearPlayer();
+		currentBar = null;
+		currentPlayer = null;
 		toGame ();
 	}
 	/// <summary>

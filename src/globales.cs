@@ -149,7 +149,7 @@ public class globales : MonoBehaviour {
         {
             surface.GetComponent<Renderer>().material.color = Color.Lerp(surface.GetComponent<Renderer>().material.color, currentColor, Time.deltaTime * changeColorTime);
             Camera.main.backgroundColor = Color.Lerp(Camera.main.backgroundColor, currentColor, Time.deltaTime * changeColorTime);
-            RenderSettings.fogColor = Color.Lerp(Camera.main.backgroundColor, currentColor, Time.deltaTime * changeColorTime); 
+            RenderSettings.fogColor = Color.Lerp(RenderSettings.fogColor, currentColor, Time.deltaTime * changeColorTime); 
             yield return null;
         }
     }
@@ -465,12 +465,12 @@ public class globales : MonoBehaviour {
 
         Color32 c = Camera.main.backgroundColor;
 
-        // The offset ranges from −10 to 9, and the byte cast wraps. For example, 5 − 8 gives 253,
-        // not 0.
-        c.r = (byte)(c.r + UnityEngine.Random.Range(-10, 10));
-        c.g = (byte)(c.g + UnityEngine.Random.Range(-10, 10));
-        c.b = (byte)(c.b + UnityEngine.Random.Range(-10, 10));
-        c.a = (byte)(c.a + UnityEngine.Random.Range(-10, 10));
+        // The offset ranges from −10 to 9, and each channel is kept within 0–255. For example,
+        // 5 − 8 gives 0.
+        c.r = (byte)Mathf.Clamp(c.r + UnityEngine.Random.Range(-10, 10), 0, 255);
+        c.g = (byte)Mathf.Clamp(c.g + UnityEngine.Random.Range(-10, 10), 0, 255);
+        c.b = (byte)Mathf.Clamp(c.b + UnityEngine.Random.Range(-10, 10), 0, 255);
+        c.a = (byte)Mathf.Clamp(c.a + UnityEngine.Random.Range(-10, 10), 0, 255);
 
         Camera.main.backgroundColor = c;
 
@@ -540,9 +540,8 @@ public class globales : MonoBehaviour {
         {
 
 
-            // i takes the values 0, 120, 240 and 360, so four copies are made. The first and last
-            // share the same direction.
-            for (int i = 0; i <= 360; i += 120)
+            // i takes the values 0, 120 and 240, so three copies are made, one in each direction.
+            for (int i = 0; i < 360; i += 120)
             {
                 GameObject a = Instantiate(go);
                 lista.Add(a);

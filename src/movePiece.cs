@@ -19,8 +19,8 @@ public class movePiece : MonoBehaviour {
 			float vert = Mathf.Abs(dir.y);
 			
 			
-			// The larger drag axis wins, and a tie goes to horizontal. Horizontal spins around z,
-			// vertical around x, and both take their sign from dir.x.
+			// The larger drag axis wins, and a tie goes to horizontal. Horizontal spins around z and
+			// takes its sign from dir.x; vertical spins around x and takes its sign from dir.y.
 			float max = horz > vert ? horz : vert;
 			float sign = Mathf.Sign(dir.x);
 			
@@ -38,7 +38,7 @@ public class movePiece : MonoBehaviour {
 			}
 			else
 			{
-				transform.Rotate(new Vector3(-hSpeed * Time.deltaTime * sign * vert, 0, 0));
+				transform.Rotate(new Vector3(-hSpeed * Time.deltaTime * Mathf.Sign(dir.y) * vert, 0, 0));
 				
 				
 				

@@ -72,6 +72,15 @@ static class GameScene
 		Engine.Frame();
 	}
 
+	/// <summary>The space key for one frame, then a frame without it, as the start's space.</summary>
+	public static void Space()
+	{
+		Engine.SetKey(KeyCode.Space, true);
+		Engine.Frame();
+		Engine.SetKey(KeyCode.Space, false);
+		Engine.Frame();
+	}
+
 	/// <summary>The vertical axis for one frame, then a frame without it, as the start's up and down.</summary>
 	public static void Vertical(float value)
 	{

@@ -151,6 +151,7 @@ public class MenuTests
 		Assert.Equal(gameControl.State.INGAME, gameControl.currentState);
 		Assert.Equal(2, globales.numberOfGames);
 		Assert.NotNull(GameScene.Player);
+		Assert.NotNull(GameScene.Root("bar(Clone)"));
 	}
 
 	[Fact]
@@ -219,6 +220,11 @@ public class MenuTests
 		Assert.Equal(120, globales.maxDistance);
 		Assert.Contains("maxDistance=120", GameScene.Prefs);
 		Assert.True(Shown(38));
+
+		// The space key that opens the reset screen does not also answer it.
+		for (int i = 0; i < 3; i++) GameScene.Vertical(-1);
+		GameScene.Space();
+		Assert.Equal(gameControl.State.RESET, gameControl.currentState);
 	}
 
 	[Fact]

@@ -79,6 +79,8 @@ public class RoundTests
 		GameScene.Until(() => move.fallSpeed <= move.maxFallSpeed, 600);
 		GameScene.Frames(48);
 		Assert.Equal(move.maxFallSpeed, move.fallSpeed);
+		// Riding straight at the cap pushes the board neither way.
+		Assert.Equal(0f, GameScene.Player.transform.position.x);
 
 		// Rocks passed by more than THRESHOLD_TO_SPAWN are placed again ahead, with a level model.
 		cubesController cubes = GameScene.Root("cubesController(Clone)").GetComponent<cubesController>();
@@ -129,7 +131,10 @@ public class RoundTests
 	{
 		GameScene.Load();
 		GameScene.Play();
+		// A tap while riding is not taken as the tap that ends the round.
+		GameScene.Tap();
 		GameScene.SteerOff();
+		GameScene.Frames(1);
 		Assert.Equal(gameControl.State.CONTINUE, gameControl.currentState);
 		Assert.True(globales.meterScore > 0);
 		Assert.True(GameScene.Hud(29).gameObject.activeSelf);
@@ -141,7 +146,9 @@ public class RoundTests
 		Assert.Equal(new Vector3(0, 0, fall.z), GameScene.Player.transform.position);
 		AssertMovedAway(rock, fall);
 
+		GameScene.Tap();
 		GameScene.SteerOff();
+		GameScene.Frames(1);
 		Assert.Equal(gameControl.State.GAMEOVER, gameControl.currentState);
 
 		// No ad offer in a night round.
@@ -207,6 +214,19 @@ public class RoundTests
 	}
 
 	[Fact]
+	public void SpaceMovesOneScreenAtATime()
+	{
+		GameScene.Load();
+		GameScene.Play();
+		GameScene.SteerOff();
+		GameScene.Space();
+		Assert.Equal(gameControl.State.GAMEOVER, gameControl.currentState);
+		GameScene.Space();
+		Assert.Equal(gameControl.State.MENU, gameControl.currentState);
+		Assert.Equal(1, globales.numberOfGames);
+	}
+
+	[Fact]
 	public void LevelsFollowLifetimeMeterSteps()
 	{
 		GameScene.Load();
@@ -238,6 +258,8 @@ public class RoundTests
 		Assert.NotEqual(congrats, typed.text);
 		GameScene.Frames(72);
 		Assert.Equal(congrats, typed.text);
+		// Three full turns end upright.
+		Assert.Equal(1f, Mathf.Abs(Child(GameScene.Hud(39), "popup").transform.rotation.w), 4);
 		Assert.Contains(GameScene.Screen.Split('\n'), l => l == "popup [medal1]");
 
 		GameScene.Tap();

@@ -77,6 +77,12 @@ public class ScriptTests
 		Engine.SetTouch(null);
 		q = deco.transform.rotation;
 		Assert.True(q.x != 0 && q.y == 0 && q.z == 0);
+		// A drag down turns the other way.
+		deco.transform.rotation = Quaternion.identity;
+		Engine.SetTouch(new Vector2(0, -30));
+		GameScene.Frames(1);
+		Engine.SetTouch(null);
+		Assert.Equal(-q.x, deco.transform.rotation.x, 5);
 	}
 
 	[Fact]
@@ -172,7 +178,6 @@ public class ScriptTests
 		Camera cam = Camera.main;
 		float w = cam.orthographicSize * 2 * cam.aspect, h = cam.orthographicSize * 2;
 		HashSet<int> signs = new HashSet<int>();
-		bool wrapped = false;
 		for (int i = 0; i < 200; i++)
 		{
 			Vector2 p = globales.getRandomPos();
@@ -188,15 +193,14 @@ public class ScriptTests
 			cam.backgroundColor = old;
 			globales.setCameraLevelColor();
 			Color32 n = cam.backgroundColor;
+			// Near 0 or 255 a channel stops there instead of wrapping to the other end.
 			foreach (int d in new[] { n.r - old.r, n.g - old.g, n.b - old.b, n.a - old.a })
-				Assert.InRange((sbyte)(byte)d, -10, 9);
-			wrapped |= n.r > 200;
+				Assert.InRange(d, -10, 9);
 			globales.setCameraRandomColor();
 			n = cam.backgroundColor;
 			Assert.True(n.r >= 10 && n.r <= 127 && n.g >= 10 && n.g <= 127 && n.b >= 10 && n.b <= 127 && n.a >= 10 && n.a <= 127);
 		}
 		Assert.Equal(new HashSet<int> { 1, -1 }, signs);
-		Assert.True(wrapped);
 		globales.setGrey();
 		Assert.Equal(new Color32(85, 85, 85, 85), (Color32)cam.backgroundColor);
 	}
@@ -215,8 +219,8 @@ public class ScriptTests
 		shot.transform.position = new Vector3(5, 5, 0);
 		globales.lanzaEnDirecciones(shot);
 		List<GameObject> copies = Engine.all.FindAll(g => g.name == "shot(Clone)");
-		Assert.Equal(4, copies.Count);
-		for (int i = 0; i < 4; i++)
+		Assert.Equal(3, copies.Count);
+		for (int i = 0; i < 3; i++)
 		{
 			float a = i * 120 * Mathf.Deg2Rad;
 			Vector3 p = copies[i].transform.position;

@@ -64,6 +64,20 @@ namespace UnityEngine
 
 		public static Quaternion Euler(Vector3 euler) => Euler(euler.x, euler.y, euler.z);
 
+		// The angles Euler takes back, each in degrees from 0 to 360.
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				float ax = System.MathF.Asin(System.Math.Clamp(2f * (w * x - y * z), -1f, 1f));
+				float ay = System.MathF.Atan2(2f * (x * z + w * y), 1f - 2f * (x * x + y * y));
+				float az = System.MathF.Atan2(2f * (x * y + w * z), 1f - 2f * (x * x + z * z));
+				return new Vector3(Degrees(ax), Degrees(ay), Degrees(az));
+			}
+		}
+
+		static float Degrees(float radians) => (radians / Mathf.Deg2Rad % 360f + 360f) % 360f;
+
 		public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
 			a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
 			a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
