@@ -69,7 +69,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				float ax = System.MathF.Asin(System.Math.Clamp(2f * (w * x - y * z), -1f, 1f));
+				float ax = System.MathF.Asin(Mathf.Clamp(2f * (w * x - y * z), -1f, 1f));
 				float ay = System.MathF.Atan2(2f * (x * z + w * y), 1f - 2f * (x * x + y * y));
 				float az = System.MathF.Atan2(2f * (x * y + w * z), 1f - 2f * (x * x + z * z));
 				return new Vector3(Degrees(ax), Degrees(ay), Degrees(az));
