@@ -1,7 +1,7 @@
 using UnityEngine;
 
 
-public static class GPGSlds
+public static class GPGSIds
 {
     #region LEADERBOARD_IDS
     /// <summary>
