@@ -1034,7 +1034,7 @@ public class Botones : MonoBehaviour {
 	/// </summary>
 	public void buttonsnd()
 	{
-		SoundManager.playButtontClip();
+		SoundManager.playButtonClip();
 	}
 
 	public void restoreTransactions()

@@ -32,11 +32,11 @@ public class SoundManager : MonoBehaviour {
 		play(instance.endGameClip);
 	}
 
-	public static void playButtontClip(){
+	public static void playButtonClip(){
 		play(instance.buttonClip);
 	}
 
-	public static void playCoini(){
+	public static void playCoinClip(){
 		play(instance.coinClip);
 	}
 

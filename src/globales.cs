@@ -568,7 +568,7 @@ public class globales : MonoBehaviour {
         if(sfxSwitch == true)
         {
             sfxSwitch = false;
-            SoundManager.playButtontClip();
+            SoundManager.playButtonClip();
             soundCheck();
         }
         else

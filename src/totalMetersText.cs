@@ -82,7 +82,7 @@ public class totalMetersText : MonoBehaviour {
 			
 			
 			globales.lastTotalLifeMeters++;
-			SoundManager.playCoini();
+			SoundManager.playCoinClip();
 
 			yield return new WaitForSeconds(0.01f);
 			
