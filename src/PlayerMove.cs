@@ -52,12 +52,12 @@ public class PlayerMove : MonoBehaviour {
 	public GameObject ButtonLeft;
 	public GameObject ButtonRight;
 
-	SlideSounds audio;
+	SlideSounds slideSounds;
 
 	public void Start(){
 		SetInertia ();
 		startPos = (int)transform.position.z;
-		audio=GetComponent<SlideSounds>();
+		slideSounds=GetComponent<SlideSounds>();
 		// Mute mirrors sfxSwitch, so true silences the slide audio.
 		GetComponent<AudioSource>().mute = globales.sfxSwitch;
 	}
@@ -138,19 +138,19 @@ public class PlayerMove : MonoBehaviour {
 			
 		if(Input.GetAxisRaw("Horizontal") == -1 || leftPressed){
 			GetComponent<Rigidbody>().AddForce (new Vector3(-SetHspeed(), 0, -1), ForceMode.Impulse);	//El -1 es porque la tabla siempre sigue hacia alante, la tabla no frena, es el personaje el que se guía
-			audio.PlaySlideSound();
+			slideSounds.PlaySlideSound();
 			GetComponent<ParticleSystem> ().Emit (10);
 			if(fallSpeed < -38){
 				fallSpeed -= deccelerationTurn;
 			}
 		}
 		else if(!(Input.GetAxisRaw("Horizontal") == 1 || rightPressed)){
-			audio.Played = false;
+			slideSounds.Played = false;
 		}
 
 		if(Input.GetAxisRaw("Horizontal") == 1 || rightPressed){
 			GetComponent<Rigidbody>().AddForce (new Vector3(SetHspeed(), 0, -1), ForceMode.Impulse);
-			audio.PlaySlideSound();
+			slideSounds.PlaySlideSound();
 			GetComponent<ParticleSystem> ().Emit (10);	//El número tiene que ser puesto a pelo, no tiene un valor medible, el sistema de particles no está en seconds
 			if(fallSpeed < -38){		//Desacelero cuando dobla
 				fallSpeed -= deccelerationTurn;
@@ -158,7 +158,7 @@ public class PlayerMove : MonoBehaviour {
 
 		}
 		else if(!(Input.GetAxisRaw("Horizontal") == -1 || leftPressed)){
-			audio.Played = false;
+			slideSounds.Played = false;
 		}
 
 		// Above y 4 the scale follows height: y 6 gives 1.5 and y 8 gives 2. At y 4 and below the

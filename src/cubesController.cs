@@ -19,7 +19,7 @@ public class cubesController : MonoBehaviour
         // Started before setNumRocasDueNivel runs, but the coroutine's first loop check comes
         // after that call, so it already sees the per-level rock count.
         StartCoroutine("addRocas");
-        auxIndex = globales.currentChallengeIndex;
+        lastChallengeIndex = globales.currentChallengeIndex;
         setNumRocasDueNivel();
     }
     void setNumRocasDueNivel() {
@@ -156,7 +156,7 @@ public class cubesController : MonoBehaviour
     [Range(0.0f, 1.0f)]
     public float randomObstaclesFactor;
 
-    int auxIndex = 0;
+    int lastChallengeIndex = 0;
 
 	// Update is called once per frame
 	void Update () {
@@ -174,9 +174,9 @@ public class cubesController : MonoBehaviour
         
         // Picks up a change of challenge during play so that the next makeRocks pass uses the new
         // rock count.
-        if (globales.currentChallengeIndex != auxIndex) {
+        if (globales.currentChallengeIndex != lastChallengeIndex) {
             setNumRocasDueNivel();
-            auxIndex = globales.currentChallengeIndex;
+            lastChallengeIndex = globales.currentChallengeIndex;
         }
            
     }

@@ -86,11 +86,11 @@ public class gameControl : MonoBehaviour {
 
 
 	void checkNoPlayers(){
-		GameObject[] cubesLeft = GameObject.FindGameObjectsWithTag ("Player");
-		if (cubesLeft.Length < 1 && globales.isContinue) {
+		GameObject[] playersLeft = GameObject.FindGameObjectsWithTag ("Player");
+		if (playersLeft.Length < 1 && globales.isContinue) {
 			currentState = State.CONTINUE;
 			headUpDisplay.updateHUD ();
-		} else if (cubesLeft.Length < 1) {
+		} else if (playersLeft.Length < 1) {
 			globales.dead = true;
 		}
 	}

@@ -14,7 +14,7 @@ public class totalMetersText : MonoBehaviour {
 	void Awake(){
 		
 		
-		setMusicDown();
+		findMusic();
 		
 		
 	}
@@ -22,7 +22,7 @@ public class totalMetersText : MonoBehaviour {
     /// <summary>
     /// Throws if no object is tagged music.
     /// </summary>
-    void setMusicDown()
+    void findMusic()
     {
         
         MusicObj = GameObject.FindGameObjectWithTag("music");
@@ -31,7 +31,7 @@ public class totalMetersText : MonoBehaviour {
 
 	public void showMetricsEndGame(){
 		
-		StartCoroutine(ShowYes());
+		StartCoroutine(CountUpMeters());
 		
 		
 	}
@@ -40,7 +40,7 @@ public class totalMetersText : MonoBehaviour {
 	/// Counts lastTotalLifeMeters up to totalLifeMeters, one meter per step, while in GAMEOVER. The
 	/// wait yields at least a frame, so at 60 fps that is about 60 meters a second.
 	/// </summary>
-	public IEnumerator ShowYes(){
+	public IEnumerator CountUpMeters(){
 	
 		
 			while(globales.lastTotalLifeMeters < globales.totalLifeMeters &&  gameControl.currentState == gameControl.State.GAMEOVER)
@@ -63,7 +63,7 @@ public class totalMetersText : MonoBehaviour {
 				}
 				else{
 
-			setMusicDown();	
+			findMusic();	
 			music.Stop();
 				}
 					
