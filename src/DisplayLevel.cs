@@ -14,8 +14,8 @@ public class DisplayLevel : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// Shows the distance against the next target, with the target truncated to a whole number.
-		levelText.text = globales.lastTotalLifeMeters.ToString() + " / " + (int)ProgController.nextProgression;
+		// Shows the lifetime distance against the next target.
+		levelText.text = globales.lastTotalLifeMeters.ToString() + " / " + ProgController.nextProgression;
 
 	}
 }

@@ -275,7 +275,7 @@ public class gameControl : MonoBehaviour {
 			// The hole is created 40 above and 500 behind the continue point; deleteHole moves it
 			// back onto that point before shrinking it.
 			Vector3 coordCreate = new Vector3 (globales.coordContinue.x, 40f, globales.coordContinue.z - 500f);
-			currentHole = Instantiate (holePrefab, coordCreate, Quaternion.identity) as GameObject;
+			currentHole = Instantiate (holePrefab, coordCreate, Quaternion.identity);
 		}
 
 
@@ -429,19 +429,19 @@ public class gameControl : MonoBehaviour {
 	void CreateCubes(){
 		if (!currentCubesController) {
 			Vector3 coordInitCrea = new Vector3 (0, 0, -400); 
-			currentCubesController = (GameObject)Instantiate (cubesControllerObj, coordInitCrea, Quaternion.identity);
+			currentCubesController = Instantiate (cubesControllerObj, coordInitCrea, Quaternion.identity);
 		} else {
 			
 			Destroy (currentCubesController);
 			Vector3 coordInitCrea = new Vector3 (0, 0, -400);
-			currentCubesController = (GameObject)Instantiate (cubesControllerObj, coordInitCrea, Quaternion.identity);
+			currentCubesController = Instantiate (cubesControllerObj, coordInitCrea, Quaternion.identity);
 
 		}
 	}
 
 	void CreatePlayer(){
 		if (!currentPlayer) {
-			currentPlayer = (GameObject)Instantiate (player, Vector3.zero, Quaternion.identity);
+			currentPlayer = Instantiate (player, Vector3.zero, Quaternion.identity);
 		}
 	}
 
@@ -488,10 +488,10 @@ public class gameControl : MonoBehaviour {
 			// otherwise it returns at the saved x and z.
 			if (globales.playerFelt) {
 				Vector3 coordContinuePlayer = new Vector3 (0, 0, globales.coordContinue.z);
-				currentPlayer = (GameObject)Instantiate (player, coordContinuePlayer, Quaternion.identity);
+				currentPlayer = Instantiate (player, coordContinuePlayer, Quaternion.identity);
 			} else {
 				Vector3 coordContinuePlayer = new Vector3 (globales.coordContinue.x, 0, globales.coordContinue.z);
-				currentPlayer = (GameObject)Instantiate (player, coordContinuePlayer, Quaternion.identity);
+				currentPlayer = Instantiate (player, coordContinuePlayer, Quaternion.identity);
 			}
 		}
 	}

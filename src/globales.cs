@@ -145,7 +145,7 @@ public class globales : MonoBehaviour {
         GameObject surface = GameObject.FindGameObjectWithTag("Surface");
         currentColor = colors[currentChallengeIndex];
 
-        while (surface.GetComponent<Renderer>().material.color != (Color)currentColor)
+        while (surface.GetComponent<Renderer>().material.color != currentColor)
         {
             surface.GetComponent<Renderer>().material.color = Color.Lerp(surface.GetComponent<Renderer>().material.color, currentColor, Time.deltaTime * changeColorTime);
             Camera.main.backgroundColor = Color.Lerp(Camera.main.backgroundColor, currentColor, Time.deltaTime * changeColorTime);
@@ -501,7 +501,7 @@ public class globales : MonoBehaviour {
         c.r = (byte)UnityEngine.Random.Range(150, 255);
         c.g = (byte)UnityEngine.Random.Range(150, 255);
         c.b = (byte)UnityEngine.Random.Range(150, 255);
-        c.a = (byte)255;
+        c.a = 255;
 
 
         return c;

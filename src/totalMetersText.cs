@@ -48,7 +48,7 @@ public class totalMetersText : MonoBehaviour {
 			
 			
 			// Passing nextProgression triggers the level-up once and ends the count.
-			if(globales.lastTotalLifeMeters > (int)ProgController.nextProgression)
+			if(globales.lastTotalLifeMeters > ProgController.nextProgression)
 			{ ProgController.CheckProgresionAndLevel();
 			  	gameControl.currentState = gameControl.State.LEVELUP;
 			gameObject.transform.parent.GetComponent<Botones>().updateHUD();
@@ -75,8 +75,8 @@ public class totalMetersText : MonoBehaviour {
 			
 			// The fill is the fraction between the current and next progression. For example,
 			// current 100, next 200 and last 150 give 0.5.
-			float interval =  (float)(int)ProgController.nextProgression - (int)ProgController.currentProgression;
-			float quota = (globales.lastTotalLifeMeters - (float)(int)ProgController.currentProgression)/interval;
+			float interval =  (float)ProgController.nextProgression - ProgController.currentProgression;
+			float quota = (globales.lastTotalLifeMeters - (float)ProgController.currentProgression)/interval;
 			
 			bar.size = quota; 
 			
