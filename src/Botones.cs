@@ -160,24 +160,24 @@ public class Botones : MonoBehaviour {
 			if (this.upSelect == true && gameControl.currentState == gameControl.State.MAINMENU) {
 
 				// Main menu options run p0p..p3p and wrap at both ends: up from p0p goes to p3p.
-				// p4p is never reached from here, and a currentP outside 0..3 matches no case and
+				// p4p is never reached from here, and a currentP outside p0p..p3p matches no case and
 				// leaves upSelect set.
-				switch ((int)currentP) {
-				case 0: //p0p
+				switch (currentP) {
+				case PlayersMenuOption.p0p:
 					currentP = PlayersMenuOption.p3p;
 					this.buttonsnd ();
 					this.upSelect = false;
 					this.changeMenu ();
 					break;
 
-				case 1: //p1p
+				case PlayersMenuOption.p1p:
 					currentP = PlayersMenuOption.p0p;
 					this.buttonsnd ();
 					this.upSelect = false;
 					this.changeMenu ();
 					break;
 
-				case 2: //p2p
+				case PlayersMenuOption.p2p:
 					currentP = PlayersMenuOption.p1p;
 					this.buttonsnd ();
 					this.upSelect = false;
@@ -185,7 +185,7 @@ public class Botones : MonoBehaviour {
 
 					break;
 
-				case 3: //p3p
+				case PlayersMenuOption.p3p:
 					currentP = PlayersMenuOption.p2p;
 					this.buttonsnd ();
 					this.upSelect = false;
@@ -198,15 +198,15 @@ public class Botones : MonoBehaviour {
 			// The reset screen has only two options, so up and down both toggle between p0p and
 			// p1p.
 			if (this.upSelect == true && gameControl.currentState == gameControl.State.RESET) {
-				switch ((int)currentP) {
-				case 0: //p0p
+				switch (currentP) {
+				case PlayersMenuOption.p0p:
 					currentP = PlayersMenuOption.p1p;
 					this.buttonsnd ();
 					this.changeMenu ();
 					this.upSelect = false;
 					break;
 
-				case 1: //p1p
+				case PlayersMenuOption.p1p:
 					currentP = PlayersMenuOption.p0p;
 					this.buttonsnd ();
 					this.changeMenu ();
@@ -219,15 +219,15 @@ public class Botones : MonoBehaviour {
 			if (this.downSelect == true && gameControl.currentState == gameControl.State.MAINMENU) {
 				// Down from p3p wraps back to p0p, mirroring the up selector. Each case clears
 				// downSelect so the same push cannot move the highlight twice.
-				switch ((int)currentP) {
-				case 0: //p0p
+				switch (currentP) {
+				case PlayersMenuOption.p0p:
 					currentP = PlayersMenuOption.p1p;
 					this.downSelect = false;
 					this.buttonsnd ();
 					this.changeMenu ();
 					break;
 
-				case 1: //p1p
+				case PlayersMenuOption.p1p:
 					currentP = PlayersMenuOption.p2p;
 					this.downSelect = false;
 					this.changeMenu ();
@@ -235,14 +235,14 @@ public class Botones : MonoBehaviour {
 
 					break;
 
-				case 2: //p2p
+				case PlayersMenuOption.p2p:
 					currentP = PlayersMenuOption.p3p;
 					this.downSelect = false;
 					this.buttonsnd ();
 					this.changeMenu ();
 					break;
 
-				case 3: //p3p
+				case PlayersMenuOption.p3p:
 					currentP = PlayersMenuOption.p0p;
 					this.downSelect = false;
 					this.buttonsnd ();
@@ -251,18 +251,18 @@ public class Botones : MonoBehaviour {
 
 				}
 			}
-			// Same toggle as the up branch. If currentP is 2 or 3 on entering RESET, neither case
-			// matches, so the highlight does not move until currentP is set back to 0 or 1.
+			// Same toggle as the up branch. If currentP is p2p or p3p on entering RESET, neither case
+			// matches, so the highlight does not move until currentP is set back to p0p or p1p.
 			if (this.downSelect == true && gameControl.currentState == gameControl.State.RESET) {
-				switch ((int)currentP) {
-				case 0: //p0p
+				switch (currentP) {
+				case PlayersMenuOption.p0p:
 					currentP = PlayersMenuOption.p1p;
 					this.downSelect = false;
 					this.buttonsnd ();
 					this.changeMenu ();
 					break;
 
-				case 1: //p1p
+				case PlayersMenuOption.p1p:
 					currentP = PlayersMenuOption.p0p;
 					this.downSelect = false;
 					this.buttonsnd ();
@@ -285,8 +285,8 @@ public class Botones : MonoBehaviour {
 			// Order of main menu options: p0p is play (child 3), p1p is sound (child 11), p2p is
 			// music (child 12), p3p is reset (child 38). The two Text children of 11 and 12 change
 			// colour together.
-			switch ((int)currentP) {
-			case 0: //p0p
+			switch (currentP) {
+			case PlayersMenuOption.p0p:
 				this.transform.GetChild (3).gameObject.transform.GetChild (0).gameObject.GetComponent<Text>().color = Color.white;
 				this.transform.GetChild (11).gameObject.transform.GetChild (0).gameObject.GetComponent<Text>().color = Color.grey;
 				this.transform.GetChild (11).gameObject.transform.GetChild (1).gameObject.GetComponent<Text>().color = Color.grey;
@@ -296,7 +296,7 @@ public class Botones : MonoBehaviour {
 
 				break;
 
-			case 1: //p1p
+			case PlayersMenuOption.p1p:
 				this.transform.GetChild (3).gameObject.transform.GetChild (0).gameObject.GetComponent<Text>().color = Color.grey;
 				this.transform.GetChild (11).gameObject.transform.GetChild (0).gameObject.GetComponent<Text>().color = Color.white;
 				this.transform.GetChild (11).gameObject.transform.GetChild (1).gameObject.GetComponent<Text>().color = Color.white;
@@ -306,7 +306,7 @@ public class Botones : MonoBehaviour {
 
 				break;
 
-			case 2: //p2p
+			case PlayersMenuOption.p2p:
 				this.transform.GetChild (3).gameObject.transform.GetChild (0).gameObject.GetComponent<Text>().color = Color.grey;
 				this.transform.GetChild (11).gameObject.transform.GetChild (0).gameObject.GetComponent<Text>().color = Color.grey;
 				this.transform.GetChild (11).gameObject.transform.GetChild (1).gameObject.GetComponent<Text>().color = Color.grey;
@@ -315,7 +315,7 @@ public class Botones : MonoBehaviour {
 				this.transform.GetChild (38).gameObject.transform.GetChild (0).gameObject.GetComponent<Text>().color = Color.grey;
 				break;
 
-			case 3: //p3p
+			case PlayersMenuOption.p3p:
 				this.transform.GetChild (3).gameObject.transform.GetChild (0).gameObject.GetComponent<Text>().color = Color.grey;
 				this.transform.GetChild (11).gameObject.transform.GetChild (0).gameObject.GetComponent<Text>().color = Color.grey;
 				this.transform.GetChild (11).gameObject.transform.GetChild (1).gameObject.GetComponent<Text>().color = Color.grey;
@@ -328,14 +328,14 @@ public class Botones : MonoBehaviour {
 		}
 		if (gameControl.currentState == gameControl.State.RESET) {
 			// On the reset screen p0p is child 51 (yesdelete) and p1p is child 52 (nodelete).
-			switch ((int)currentP) {
-			case 0: //p0p
+			switch (currentP) {
+			case PlayersMenuOption.p0p:
 				this.transform.GetChild (51).gameObject.transform.GetChild (0).gameObject.GetComponent<Text>().color = Color.white;
 				this.transform.GetChild (52).gameObject.transform.GetChild (0).gameObject.GetComponent<Text>().color = Color.grey;
 
 				break;
 
-			case 1: //p1p
+			case PlayersMenuOption.p1p:
 				this.transform.GetChild (51).gameObject.transform.GetChild (0).gameObject.GetComponent<Text>().color = Color.grey;
 				this.transform.GetChild (52).gameObject.transform.GetChild (0).gameObject.GetComponent<Text>().color = Color.white;
 				break;
