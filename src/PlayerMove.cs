@@ -118,8 +118,8 @@ public class PlayerMove : MonoBehaviour {
 		TrailRenderer trailer = gameObject.GetComponent<TrailRenderer> ();
 		// Trail width grows with speed; for example, fallSpeed -120 gives width 2.
 		float speedWidth  = Mathf.Abs(fallSpeed / 60);
-		gameObject.GetComponent<TrailRenderer>().endWidth = speedWidth/1;
-		trailer.startWidth = speedWidth/1;
+		trailer.endWidth = speedWidth;
+		trailer.startWidth = speedWidth;
 
 		// Both values are negative, so this holds while the speed is still under the cap. Each
 		// step adds inertia squared, so inertia 0.5 lowers fallSpeed by 0.25.
@@ -166,9 +166,7 @@ public class PlayerMove : MonoBehaviour {
 		if(transform.position.y > 4){
 			isJumping = true;
 			float jumpUp = transform.position.y/4;
-			// This local hides the jumpVector field, which stays unchanged.
-			Vector3 jumpVector = new Vector3(jumpUp, jumpUp, jumpUp);
-			transform.localScale = jumpVector;
+			transform.localScale = new Vector3(jumpUp, jumpUp, jumpUp);
 		}
 		else {transform.localScale = Vector3.one;}
 

@@ -80,10 +80,8 @@ public class cubesController : MonoBehaviour
         // first child is reset to the same local offset that makeRocks uses for recycled domes.
         var cupulaVecina = GameObject.FindGameObjectWithTag("cupulaVecina");
         if (cupulaVecina) {
-            var A = new Vector3(0, -1, -135);
-            cupulaVecina.transform.position = A;
-            var B = new Vector3(0, 1.75f, 0);
-            cupulaVecina.transform.GetChild(0).transform.localPosition = B;
+            cupulaVecina.transform.position = new Vector3(0, -1, -135);
+            cupulaVecina.transform.GetChild(0).transform.localPosition = new Vector3(0, 1.75f, 0);
         }
         System.Array.Clear(currentRocks, 0, currentRocks.Length);
         System.Array.Clear(currentCups, 0, currentCups.Length);
@@ -253,8 +251,7 @@ public class cubesController : MonoBehaviour
                 dist = rocas[i].transform.position.z - gameControl.currentPlayerStatic.transform.position.z;
                 if (dist > THRESHOLD_TO_SPAWN)
                 {
-                    var jpDust = rocas[i].transform.position;
-                    Instantiate(jumpdustPrefab, jpDust, Quaternion.identity);
+                    Instantiate(jumpdustPrefab, rocas[i].transform.position, Quaternion.identity);
                     assignTras(rocas[i]);
                     assignRot(rocas[i]);
                     assignScale(rocas[i]);
@@ -325,8 +322,7 @@ public class cubesController : MonoBehaviour
             // New objects are placed generationPos plus up to distMaxPropsEachOtherZ below the
             // player's z, which is the direction the player moves toward.
             float posZ = gameControl.currentPlayerStatic.transform.position.z - generationPos - Random.Range(0, distMaxPropsEachOtherZ);
-            Vector3 temp = new Vector3(x, 0, posZ);
-            g.transform.position = temp;
+            g.transform.position = new Vector3(x, 0, posZ);
             checkCollisions(g);
 
         }
@@ -340,21 +336,21 @@ public class cubesController : MonoBehaviour
             {
                 // An object that lands too near another is sent to z 2000 plus 10 per index, which
                 // counts as passed, so a later pass will place it again.
-                g.transform.position = Vector3.zero + new Vector3(0, 0, 2000 + (i * 10));
+                g.transform.position = new Vector3(0, 0, 2000 + (i * 10));
             }
         }
         for (int i = 0; i < cupulas.Count; i++)
         {
             if (Vector3.Distance(g.transform.position, cupulas[i].transform.position) < removeRockCheckpointArea && g != cupulas[i])
             {
-                g.transform.position = Vector3.zero + new Vector3(0, 0, 2000 + (i * 10));
+                g.transform.position = new Vector3(0, 0, 2000 + (i * 10));
             }
         }
         for (int i = 0; i < rampas.Count; i++)
         {
             if (Vector3.Distance(g.transform.position, rampas[i].transform.position) < removeRockCheckpointArea && g != rampas[i])
             {
-                g.transform.position = Vector3.zero + new Vector3(0, 0, 2000 + (i * 10));
+                g.transform.position = new Vector3(0, 0, 2000 + (i * 10));
             }
         }
 
@@ -373,8 +369,7 @@ public class cubesController : MonoBehaviour
     public void assignScale(GameObject g)
     {
         float rand = Random.Range(minScale, maxScale);
-        Vector3 temp = new Vector3(rand, rand, rand);
-        g.transform.localScale = temp;
+        g.transform.localScale = new Vector3(rand, rand, rand);
     }
     public void assignMesh(GameObject g)
     {
@@ -429,8 +424,7 @@ public class cubesController : MonoBehaviour
     {
         float x = Random.Range(a.x, b.x);
         float y = Random.Range(a.y, b.y);
-        Vector2 temp = new Vector2(x, y);
-        return temp;
+        return new Vector2(x, y);
     }
 
     public Vector3 getRandomPos(Vector3 a, Vector3 b)
@@ -438,15 +432,12 @@ public class cubesController : MonoBehaviour
         float x = Random.Range(a.x, b.x);
         float y = Random.Range(a.y, b.y);
         float z = Random.Range(a.z, b.z);
-        Vector3 temp = new Vector3(x, y, z);
-        return temp;
+        return new Vector3(x, y, z);
     }
 
     public float getRandomFloat(float a, float b)
     {
-        float x = Random.Range(a, b);
-
-        return x;
+        return Random.Range(a, b);
     }
 
 

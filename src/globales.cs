@@ -444,9 +444,7 @@ public class globales : MonoBehaviour {
         float x = UnityEngine.Random.Range(0.1F, 0.9F);
         float y = UnityEngine.Random.Range(0.1F, 0.9F);
 
-        Vector2 v = Camera.main.ViewportToWorldPoint(new Vector3(x, y, 0));
-
-        return v;
+        return Camera.main.ViewportToWorldPoint(new Vector3(x, y, 0));
     }
 
     public static Vector3 getRandomRot()
@@ -455,9 +453,7 @@ public class globales : MonoBehaviour {
         float y = UnityEngine.Random.Range(0.1F, 0.9F);
         float z = UnityEngine.Random.Range(0.0F, 360.0F);
 
-        Vector3 r = new Vector3(x, y, z);
-
-        return r;
+        return new Vector3(x, y, z);
     }
 
     public static void setCameraLevelColor()
@@ -529,9 +525,6 @@ public class globales : MonoBehaviour {
     public static void lanzaEnDirecciones(GameObject go)
     {
 
-        ArrayList lista = new ArrayList();
-
-
         float r = 10;
 
 
@@ -544,7 +537,6 @@ public class globales : MonoBehaviour {
             for (int i = 0; i < 360; i += 120)
             {
                 GameObject a = Instantiate(go);
-                lista.Add(a);
 
                 float vx = Mathf.Cos(i * Mathf.Deg2Rad);
                 float vy = Mathf.Sin(i * Mathf.Deg2Rad);

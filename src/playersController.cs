@@ -48,12 +48,7 @@ public class playersController : MonoBehaviour {
 	 Vector3 setPosPlayer(int n)
 	{
 		
-		Vector3 pos = new Vector3(n*10,0,0);
-		
-
-		
-		
-		return pos;
+		return new Vector3(n*10,0,0);
 	} 
 	
 
