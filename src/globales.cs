@@ -389,7 +389,7 @@ public class globales : MonoBehaviour {
     private static bool GetBool(string name)
     {
         // Any value other than 1 reads as false, and so does a missing key, which reads as 0.
-        return PlayerPrefs.GetInt(name) == 1 ? true : false;
+        return PlayerPrefs.GetInt(name) == 1;
     }
 
     private static bool GetBool(string name, bool defaultValue)
